@@ -80,7 +80,7 @@ public static class Program
         var logic = new GameObject("GameLogic");
         Set(logic.AddComponent<GameLogicScript>(), ("myText", points.AddComponent<Text>()), ("Player", player),
             ("bestScore", gameOver.pointsText), ("groundSpawner", spawner), ("script", script), ("GameOverScreen", panel), ("Points", points));
-        logic.AddComponent<GameControl>().GameOver = gameOver;
+        Set(logic.AddComponent<GameControl>(), ("GameOver", gameOver), ("script", script));
     }
 
     static GameObject Box(string name, float x, float y, float width, float height, string tag)

@@ -154,8 +154,8 @@ public class GameTests
     [Fact]
     public void GameOverScreenShowsTheHiddenPanel()
     {
-        Start("Game");
+        Start("Game", "none 1");
         Find("GameLogic").GetComponent<GameControl>().GameOverScreen();
-        Assert.Contains(" | Your Best Score is: 0 | ", Play("none 0"));
+        Assert.Contains(" | Your Best Score is: 1 | ", Play("none 0"));
     }
 }
