@@ -35,12 +35,12 @@ public class GroundSpawnScript : MonoBehaviour
             Timer = 0.0f;
             // Integer Random.Range excludes the upper bound: 1 to 3 picks one of three platform
             // types with equal chance.
-            int randomFrequency = Random.Range(1, 4);   
+            int groundType = Random.Range(1, 4);   
             // Values 1 to 5; only 5 spawns a coin, a one-in-five chance per platform.
             int CoinPickup = Random.Range(1, 6);
 
 
-            if (randomFrequency == 1)
+            if (groundType == 1)
             {
                 if(CoinPickup == 5)
                 {
@@ -51,7 +51,7 @@ public class GroundSpawnScript : MonoBehaviour
                 Instantiate(GroundTypeOne, new Vector2(transform.position.x, randomHeight), Quaternion.identity);
                 Timer = 0.0f;
             }
-            if (randomFrequency == 2)
+            if (groundType == 2)
             {
                 if (CoinPickup == 5)
                 {
@@ -60,7 +60,7 @@ public class GroundSpawnScript : MonoBehaviour
                 Instantiate(GroundTypeTwo, new Vector2(transform.position.x, randomHeight), Quaternion.identity);
                 Timer = 0.0f;
             }
-            if (randomFrequency == 3)
+            if (groundType == 3)
             {
                 if (CoinPickup == 5)
                 {
